@@ -48,9 +48,9 @@ public class StoryModeManager : MonoBehaviour {
 
 	public void NextLevelClicked()
 	{
-		// Integer division maps story progress onto map items. Example: story level 9 gives item
-		// 2.
-		int newLevel = SSGameManager.instance.getStoryLevel() / 4;
+		// Integer division maps story progress onto map items, three levels each. Example: story
+		// level 9 gives item 3.
+		int newLevel = SSGameManager.instance.getStoryLevel() / 3;
 		MapItemController[] mapItems = mapContainer.transform.GetComponentsInChildren<MapItemController>();
 		foreach(MapItemController item in mapItems)
 		{
