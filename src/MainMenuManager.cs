@@ -35,6 +35,7 @@ public class MainMenuManager : MonoBehaviour {
 				// The date is only rewritten when a bonus is paid, so the next one needs another
 				// full day from this moment.
 				SSGameManager.instance.coins += 5000;
+				coinsLabel.GetComponent<Text> ().text = string.Format ("{0:n0}", SSGameManager.instance.coins);
 			}
 		} else {
 			// The first launch only records the date, so no bonus is given that day.

@@ -138,7 +138,7 @@ public class SSGameManager
 
     public void unlockLevel(int level, int cost)
     {
-	    if (m_coins >= cost) 
+	    if (coins >= cost) 
         {
 		    unlockedLevels[level] = true;
 		    coins -= cost;

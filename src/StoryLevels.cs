@@ -23,7 +23,7 @@ public class StoryLevels
 		"collect,90,levels/story/18,6,6,10,10,10,10,10,10", "clear,90,levels/freemode/level13,4,60", "score,90,levels/story/13,5,6000",
 		"collect,90,levels/story/17,6,6,15,10,10,10,10,15", "clear,90,levels/freemode/level10,4,60", "score,90,levels/story/14,6,4500",
 		"collect,90,levels/story/16,6,3,25,25,25", "clear,90,levels/freemode/level6,4,60", "score,90,levels/story/15,6,5500",
-		"collect,90,levels/story/15,6,5,10,10,10,5,5,5", "clear,90,levels/freemode/level16,4,60", "score,90,levels/story/16,6,6000",
+		"collect,90,levels/story/15,6,6,10,10,10,5,5,5", "clear,90,levels/freemode/level16,4,60", "score,90,levels/story/16,6,6000",
 		"collect,90,levels/story/14,5,5,25,20,10,10,10", "clear,90,levels/freemode/level8,4,60", "score,90,levels/story/17,6,4000", 
 		"collect,90,levels/story/13,5,1,50", "clear,90,levels/freemode/level13,4,60", "score,90,levels/story/18,7,3000",
 		"collect,90,levels/story/12,5,5,10,10,30,10,10", "clear,90,levels/freemode/level15,4,60", "score,90,levels/story/19,6,5000",

@@ -34,7 +34,7 @@ public class MenuTests {
 
 		string yesterday = DateTime.Now.AddHours(-25).ToString();
 		Game nextDay = new Game("coins=100", "PlayedDate=" + yesterday);
-		nextDay.run();
+		Assert.Contains("text \"5,100\"", nextDay.run("show CoinsLabel"));
 		Assert.Equal("5100", nextDay.prefs("coins"));
 		Assert.NotEqual(yesterday, nextDay.prefs("PlayedDate"));
 		Assert.Contains("text \"5,100\"", nextDay.run("show CoinsLabel"));

@@ -12,8 +12,8 @@ public class ScriptTests {
 	public void progressSavedThroughGameManagerIsReadBackFromThePlayerPrefsFile() {
 		string folder = Directory.CreateTempSubdirectory().FullName;
 		PlayerPrefs.path = Path.Combine(folder, "PlayerPrefs.txt");
+		File.WriteAllText(PlayerPrefs.path, "coins=10000");
 		SSGameManager.instance.InitialiseGameData();
-		SSGameManager.instance.coins = 10000;
 		SSGameManager.instance.unlockLevel(3, 8000);
 		SSGameManager.instance.setLevelScore(3, 1234);
 		SSGameManager.instance.setStoryLevel(7);

@@ -55,6 +55,7 @@ public class StoryTests {
 		Assert.StartsWith("scene 5", shows[2]);
 		Assert.Contains("board  score 0  active types 4  time 0 of 60", shows[2]);
 		Assert.Contains("sprite background3", shows[2]);
+		Assert.Contains("collect 10,10,10,5,5,5,0,0,0", new Game("storyLevel=45").run("click StoryClicked", "tap Icon45", "show board"));
 	}
 
 	[Fact]
