@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>
-/// Jobs 5 to 8 and 15: the level picker, free-play levels and their end, and the ad rewards.
+/// The level picker, free-play levels and their end, and the ad rewards.
 /// </summary>
 public class LevelSelectTests {
 	const string thirdUnlocked = "unlockedLevels=False,False,True,False,False,False,False,False,False,False,False,False,False,False,False,False,False,False,False,False";

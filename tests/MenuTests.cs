@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>
-/// Jobs 1 to 4 and 17: the menu scene, its settings and buttons, analytics and the small animations.
+/// The menu scene, its settings and buttons, analytics and the small animations.
 /// </summary>
 public class MenuTests {
 

@@ -1,7 +1,7 @@
 using Xunit;
 
 /// <summary>
-/// Jobs 10 to 14: the story map, its cards and icons, the timed story levels and their end.
+/// The story map, its cards and icons, the timed story levels and their end.
 /// </summary>
 public class StoryTests {
 
