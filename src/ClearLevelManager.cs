@@ -30,10 +30,10 @@ public class ClearLevelManager : MonoBehaviour
 
         // The background comes from the story level number. If the asset is missing, the width
         // read below throws.
-        object texture = Resources.Load("backgrounds/background" + SSLevelManager.instance.currentStoryLevel.ToString());
+        Texture2D texture = (Texture2D)Resources.Load("backgrounds/background" + SSLevelManager.instance.currentStoryLevel.ToString());
 
         // A (0,0) pivot puts the sprite's bottom-left corner at the position set below.
-        background.GetComponent<SpriteRenderer>().sprite = Sprite.Create((Texture2D)texture, new Rect(0, 0, ((Texture2D)texture).width, ((Texture2D)texture).height), new Vector2(0, 0));
+        background.GetComponent<SpriteRenderer>().sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0, 0));
 
         background.GetComponent<SpriteRenderer>().material.SetFloat("_EffectAmount", 1);
         background.transform.position = new Vector3(-12.5f, -20, 100);

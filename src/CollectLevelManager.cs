@@ -35,9 +35,9 @@ public class CollectLevelManager : MonoBehaviour
 
         // The background comes from the story level number. If the asset is missing, the width
         // read below throws.
-        object texture = Resources.Load("backgrounds/background" + SSLevelManager.instance.currentStoryLevel.ToString());
+        Texture2D texture = (Texture2D)Resources.Load("backgrounds/background" + SSLevelManager.instance.currentStoryLevel.ToString());
 
-        background.GetComponent<SpriteRenderer>().sprite = Sprite.Create((Texture2D)texture, new Rect(0, 0, ((Texture2D)texture).width, ((Texture2D)texture).height), new Vector2(0, 0));
+        background.GetComponent<SpriteRenderer>().sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0, 0));
 
         background.GetComponent<SpriteRenderer>().material.SetFloat("_EffectAmount", 1);
         background.transform.position = new Vector3(-12.5f, -20, 100);

@@ -86,7 +86,7 @@ public class LevelIconManager : MonoBehaviour {
         {
             // Integer division groups levels in threes, so levels 0–2 pass 0 and levels 3–5 pass
             // 1.
-            SSLevelManager.instance.loadStoryLevel((int)thisLevel / 3, backgroundNum, 5, thisLevel);
+            SSLevelManager.instance.loadStoryLevel(thisLevel / 3, backgroundNum, 5, thisLevel);
         }
 
         if (type == "collect")
@@ -101,14 +101,14 @@ public class LevelIconManager : MonoBehaviour {
                 SSLevelManager.instance.collectAmounts[i] = Convert.ToInt32(tempLevelArray[i + 5]);
             }
 
-            SSLevelManager.instance.loadStoryLevel((int)thisLevel / 3, backgroundNum, 4, thisLevel);
+            SSLevelManager.instance.loadStoryLevel(thisLevel / 3, backgroundNum, 4, thisLevel);
         }
 
         if (type == "score")
         {
             // For score levels, field 4 is the target score.
             SSLevelManager.instance.scoreToReach = Convert.ToInt32(tempLevelArray[4]);
-            SSLevelManager.instance.loadStoryLevel((int)thisLevel / 3, backgroundNum, 6, thisLevel);
+            SSLevelManager.instance.loadStoryLevel(thisLevel / 3, backgroundNum, 6, thisLevel);
         }
     }
 	
