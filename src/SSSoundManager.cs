@@ -74,7 +74,7 @@ public class SSSoundManager{
 
 	public void toggleSound()
 	{
-		this.soundOn = this.soundOn ? false : true;
+		this.soundOn = !this.soundOn;
 		PlayerPrefs.SetInt("soundOn", this.soundOn ? 1 : 0);
 	}
 	
