@@ -168,9 +168,9 @@ public class SSGameManager
 
 		levelsDoneString = string.Empty;
 		
-	    foreach (bool levelsDone in savedImagesLevel) 
+	    foreach (bool imageSaved in savedImagesLevel) 
 	    {
-		    levelsDoneString += levelsDone.ToString() + ",";
+		    levelsDoneString += imageSaved.ToString() + ",";
 	    }
 		
 	    if(levelsDoneString.Length > 0) 
@@ -182,9 +182,9 @@ public class SSGameManager
 
         levelsDoneString = string.Empty;
 		
-	    foreach (int levelsDone in levelScores) 
+	    foreach (int levelScore in levelScores) 
 	    {
-		    levelsDoneString += levelsDone.ToString() + ",";
+		    levelsDoneString += levelScore.ToString() + ",";
 	    }
 		
 	    if(levelsDoneString.Length > 0) 
@@ -220,10 +220,10 @@ public class SSGameManager
 	    count = 0;
 	    if (PlayerPrefs.GetString ("savedImagesLevel").Length > 0) 
 	    {
-		    string[] savedDone = PlayerPrefs.GetString ("savedImagesLevel").Split (',');
-		    foreach (string levelDone in savedDone) 
+		    string[] savedImages = PlayerPrefs.GetString ("savedImagesLevel").Split (',');
+		    foreach (string imageSaved in savedImages) 
 		    {
-			    savedImagesLevel [count] = System.Convert.ToBoolean (levelDone);
+			    savedImagesLevel [count] = System.Convert.ToBoolean (imageSaved);
 			    count++;
 		    }
 	    }
@@ -231,10 +231,10 @@ public class SSGameManager
 	    count = 0;
 	    if (PlayerPrefs.GetString ("levelScores").Length > 0) 
 	    {
-		    string[] savedDone = PlayerPrefs.GetString ("levelScores").Split (',');
-		    foreach (string levelDone in savedDone) 
+		    string[] savedScores = PlayerPrefs.GetString ("levelScores").Split (',');
+		    foreach (string levelScore in savedScores) 
 		    {
-			    levelScores [count] = System.Convert.ToInt32 (levelDone);
+			    levelScores [count] = System.Convert.ToInt32 (levelScore);
 			    count++;
 		    }
 	    }
