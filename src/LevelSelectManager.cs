@@ -131,8 +131,8 @@ public class LevelSelectManager : MonoBehaviour {
 		MoveToLevel (SSGameManager.instance.getMaxLevel ());
 	}
 
-	public void SetAverageColour(Sprite texture) {
-		background.GetComponent<Image> ().sprite = texture;
+	public void SetAverageColour(Sprite sprite) {
+		background.GetComponent<Image> ().sprite = sprite;
 	}
 
 	public void MenuClicked() {

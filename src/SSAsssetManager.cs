@@ -44,31 +44,31 @@ public class SSAsssetManager {
 		return tex2D;
 	}
 
-	public void LoadTextureForImage(UnityEngine.UI.Image image, string texture) {
-		if (textureDictionary.ContainsKey (texture)) {
+	public void LoadTextureForImage(UnityEngine.UI.Image image, string filename) {
+		if (textureDictionary.ContainsKey (filename)) {
 			// A new Sprite is created on each call even when the texture is cached; the pivot is
 			// centred.
-			image.sprite = Sprite.Create (textureDictionary [texture], new Rect (0, 0, textureDictionary [texture].width, textureDictionary [texture].height), new Vector2 (0.5f, 0.5f));
+			image.sprite = Sprite.Create (textureDictionary [filename], new Rect (0, 0, textureDictionary [filename].width, textureDictionary [filename].height), new Vector2 (0.5f, 0.5f));
 		} else {
-			Texture2D thisTexture = LoadTexture2D (texture);
+			Texture2D thisTexture = LoadTexture2D (filename);
 			image.sprite = Sprite.Create (thisTexture, new Rect (0, 0, thisTexture.width, thisTexture.height), new Vector2 (0.5f, 0.5f));
 		}
 	}
 
-	public void LoadTextureForMaterial(Material image, string texture) {
-		if (textureDictionary.ContainsKey (texture)) {
-			image.mainTexture = textureDictionary [texture];
+	public void LoadTextureForMaterial(Material material, string filename) {
+		if (textureDictionary.ContainsKey (filename)) {
+			material.mainTexture = textureDictionary [filename];
 		} else {
-			Texture2D thisTexture = LoadTexture2D (texture);
-			image.mainTexture = thisTexture;
+			Texture2D thisTexture = LoadTexture2D (filename);
+			material.mainTexture = thisTexture;
 		}
 	}
 
-	public void LoadTextureForSprite(SpriteRenderer sprite, string texture) {
-		if (textureDictionary.ContainsKey (texture)) {
-			sprite.sprite = Sprite.Create (textureDictionary [texture], new Rect (0, 0, textureDictionary [texture].width, textureDictionary [texture].height), new Vector2 (0.5f, 0.5f));
+	public void LoadTextureForSprite(SpriteRenderer sprite, string filename) {
+		if (textureDictionary.ContainsKey (filename)) {
+			sprite.sprite = Sprite.Create (textureDictionary [filename], new Rect (0, 0, textureDictionary [filename].width, textureDictionary [filename].height), new Vector2 (0.5f, 0.5f));
 		} else {
-			Texture2D thisTexture = LoadTexture2D (texture);
+			Texture2D thisTexture = LoadTexture2D (filename);
 			sprite.sprite = Sprite.Create (thisTexture, new Rect (0, 0, thisTexture.width, thisTexture.height), new Vector2 (0.5f, 0.5f));
 		}
 	}
